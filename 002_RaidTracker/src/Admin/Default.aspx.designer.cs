@@ -1,0 +1,6 @@
+namespace RaidTracker.Admin {
+    
+    
+    public partial class Default {
+    }
+}

@@ -1,0 +1,107 @@
+using System;
+using System.Linq;
+using System.Xml;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+
+namespace RaidTracker.Admin
+{
+    public partial class Import : System.Web.UI.Page
+    {
+        protected void btnImport_Click(object sender, EventArgs e)
+        {
+            if (!Page.IsValid)
+                return;
+
+            XmlDocument xml = new XmlDocument();
+            xml.XmlResolver = null;
+            xml.LoadXml(tbInput.Text);
+            XmlElement root = xml.DocumentElement;
+
+            using (RTlinqDataContext db = new RTlinqDataContext())
+            {
+                //Boss section
+                int playerid = 0;
+                dbRaid raid = new dbRaid();
+                raid.Name = root.SelectSingleNode("/raid/boss/name").InnerText;
+                raid.Time = DateTime.Parse(root.SelectSingleNode("/raid/boss/date").InnerText);
+                XmlNode zone = root.SelectSingleNode("/raid/boss/zone");
+                if (zone != null)
+                    raid.Instance = zone.InnerText;
+                else
+                {
+                    ltrLog.Text += "<span style='color:red'>Instance not specified.</span> You need to add zone field to xml. Check template in documentation for more information.\n<br />";
+                    return;
+                }
+                raid.Note = tbNote.Text;
+
+                db.dbRaids.InsertOnSubmit(raid);
+                db.SubmitChanges();
+                
+                ltrLog.Text += "Boss saved\n<br />";
+
+                //Player section
+                XmlNodeList players = root.SelectNodes("/raid/boss/players/player");
+                int dkp = 0;
+                int.TryParse(tbDKP.Text, out dkp);
+                foreach (XmlNode node in players)
+                {
+                    var player = node.InnerText;
+
+                    if (db.dbPlayers.Where(p => p.Name == player).Count() == 0)
+                    {
+                        dbPlayer newPlayer = new dbPlayer();
+                        newPlayer.Name = player;
+                        newPlayer.Earned = dkp;
+
+                        db.dbPlayers.InsertOnSubmit(newPlayer);
+                        ltrLog.Text += "Added new player: " + HttpUtility.HtmlEncode(player) + "\n<br />";
+                    }
+                    else
+                    {
+                        dbPlayer newPlayer = db.dbPlayers.Single(p => p.Name == player);
+                        newPlayer.Earned += dkp;
+                        ltrLog.Text += newPlayer.Earned + " - "+ HttpUtility.HtmlEncode(player) + " saved\n<br />";
+                    }
+                    db.SubmitChanges();
+
+                    playerid = db.dbPlayers.Single(p => p.Name == player).ID;
+                    dbAttendance att = new dbAttendance();
+                    att.PlayerID = playerid;
+                    att.RaidID = raid.ID;
+                    db.dbAttendances.InsertOnSubmit(att);
+                    db.SubmitChanges();
+                }
+
+                //Loot section
+                XmlNodeList loots = root.SelectNodes("/raid/boss/loots/loot/item");
+                foreach (XmlNode nodeLoot in loots)
+                {
+                    int cost = 0;
+                    int.TryParse(nodeLoot.Attributes["note"].InnerText, out cost);
+                    dbPlayer p = db.dbPlayers.Single(pl => pl.Name == nodeLoot.Attributes["player"].InnerText);
+
+                    dbLoot loot = new dbLoot();
+                    loot.ItemID = int.Parse(nodeLoot.Attributes["id"].InnerText);
+                    loot.Name = nodeLoot.Attributes["name"].InnerText;
+                    loot.RaidID = raid.ID;
+                    loot.PlayerID = p.ID;
+                    if (cbAutoOS.Checked && cost == 0) loot.Offspec = true;
+                    else loot.Offspec = false;
+                    loot.Cost = cost;
+
+                    db.dbLoots.InsertOnSubmit(loot);
+                    p.Spent += cost;
+                    db.SubmitChanges();
+                    ltrLog.Text += "Item " + HttpUtility.HtmlEncode(nodeLoot.Attributes["name"].InnerText) + " saved\n<br />";
+                }
+
+            }
+            ltrLog.Text += "Import succesful\n<br />";
+            tbInput.Text = "";
+            tbDKP.Text = "";
+            tbNote.Text = "";
+        }
+    }
+}
