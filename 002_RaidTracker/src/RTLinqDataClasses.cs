@@ -400,4 +400,306 @@ namespace RaidTracker {
 			}
 		}
 	}
+
+	[global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.Player")]
+	public class dbPlayer : INotifyPropertyChanging, INotifyPropertyChanged {
+		
+		private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
+		
+		private int _ID;
+		
+		private string _Name;
+		
+		private string _Class;
+		
+		private int _Earned;
+		
+		private int _Spent;
+		
+		private EntitySet<dbLoot> _dbLoots;
+		
+		private EntitySet<dbAttendance> _dbAttendances;
+		
+		public dbPlayer() {
+			this._dbLoots = new EntitySet<dbLoot>(new Action<dbLoot>(this.attach_dbLoots), new Action<dbLoot>(this.detach_dbLoots));
+			this._dbAttendances = new EntitySet<dbAttendance>(new Action<dbAttendance>(this.attach_dbAttendances), new Action<dbAttendance>(this.detach_dbAttendances));
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ID", AutoSync=AutoSync.OnInsert, DbType="Int NOT NULL IDENTITY", IsPrimaryKey=true, IsDbGenerated=true)]
+		public int ID {
+			get {
+				return this._ID;
+			}
+			set {
+				if ((this._ID != value)) {
+					this.SendPropertyChanging();
+					this._ID = value;
+					this.SendPropertyChanged("ID");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Name", DbType="VarChar(50) NOT NULL", CanBeNull=false)]
+		public string Name {
+			get {
+				return this._Name;
+			}
+			set {
+				if ((this._Name != value)) {
+					this.SendPropertyChanging();
+					this._Name = value;
+					this.SendPropertyChanged("Name");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Class", DbType="VarChar(50)")]
+		public string Class {
+			get {
+				return this._Class;
+			}
+			set {
+				if ((this._Class != value)) {
+					this.SendPropertyChanging();
+					this._Class = value;
+					this.SendPropertyChanged("Class");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Earned", DbType="Int NOT NULL")]
+		public int Earned {
+			get {
+				return this._Earned;
+			}
+			set {
+				if ((this._Earned != value)) {
+					this.SendPropertyChanging();
+					this._Earned = value;
+					this.SendPropertyChanged("Earned");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Spent", DbType="Int NOT NULL")]
+		public int Spent {
+			get {
+				return this._Spent;
+			}
+			set {
+				if ((this._Spent != value)) {
+					this.SendPropertyChanging();
+					this._Spent = value;
+					this.SendPropertyChanged("Spent");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Player_Loot", Storage="_dbLoots", ThisKey="ID", OtherKey="PlayerID")]
+		public EntitySet<dbLoot> dbLoots {
+			get {
+				return this._dbLoots;
+			}
+			set {
+				this._dbLoots.Assign(value);
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Player_Attendance", Storage="_dbAttendances", ThisKey="ID", OtherKey="PlayerID")]
+		public EntitySet<dbAttendance> dbAttendances {
+			get {
+				return this._dbAttendances;
+			}
+			set {
+				this._dbAttendances.Assign(value);
+			}
+		}
+		
+		public event PropertyChangingEventHandler PropertyChanging;
+		
+		public event PropertyChangedEventHandler PropertyChanged;
+		
+		protected virtual void SendPropertyChanging() {
+			if ((this.PropertyChanging != null)) {
+				this.PropertyChanging(this, emptyChangingEventArgs);
+			}
+		}
+		
+		protected virtual void SendPropertyChanged(String propertyName) {
+			if ((this.PropertyChanged != null)) {
+				this.PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
+			}
+		}
+		
+		private void attach_dbLoots(dbLoot entity) {
+			this.SendPropertyChanging();
+			entity.dbPlayer = this;
+		}
+		
+		private void detach_dbLoots(dbLoot entity) {
+			this.SendPropertyChanging();
+			entity.dbPlayer = null;
+		}
+		
+		private void attach_dbAttendances(dbAttendance entity) {
+			this.SendPropertyChanging();
+			entity.dbPlayer = this;
+		}
+		
+		private void detach_dbAttendances(dbAttendance entity) {
+			this.SendPropertyChanging();
+			entity.dbPlayer = null;
+		}
+	}
+
+	[global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.Raid")]
+	public class dbRaid : INotifyPropertyChanging, INotifyPropertyChanged {
+		
+		private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
+		
+		private int _ID;
+		
+		private string _Name;
+		
+		private System.DateTime _Time;
+		
+		private string _Instance;
+		
+		private string _Note;
+		
+		private EntitySet<dbLoot> _dbLoots;
+		
+		private EntitySet<dbAttendance> _dbAttendances;
+		
+		public dbRaid() {
+			this._dbLoots = new EntitySet<dbLoot>(new Action<dbLoot>(this.attach_dbLoots), new Action<dbLoot>(this.detach_dbLoots));
+			this._dbAttendances = new EntitySet<dbAttendance>(new Action<dbAttendance>(this.attach_dbAttendances), new Action<dbAttendance>(this.detach_dbAttendances));
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ID", AutoSync=AutoSync.OnInsert, DbType="Int NOT NULL IDENTITY", IsPrimaryKey=true, IsDbGenerated=true)]
+		public int ID {
+			get {
+				return this._ID;
+			}
+			set {
+				if ((this._ID != value)) {
+					this.SendPropertyChanging();
+					this._ID = value;
+					this.SendPropertyChanged("ID");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Name", DbType="VarChar(50) NOT NULL", CanBeNull=false)]
+		public string Name {
+			get {
+				return this._Name;
+			}
+			set {
+				if ((this._Name != value)) {
+					this.SendPropertyChanging();
+					this._Name = value;
+					this.SendPropertyChanged("Name");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Time", DbType="DateTime NOT NULL")]
+		public System.DateTime Time {
+			get {
+				return this._Time;
+			}
+			set {
+				if ((this._Time != value)) {
+					this.SendPropertyChanging();
+					this._Time = value;
+					this.SendPropertyChanged("Time");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Instance", DbType="VarChar(50) NOT NULL", CanBeNull=false)]
+		public string Instance {
+			get {
+				return this._Instance;
+			}
+			set {
+				if ((this._Instance != value)) {
+					this.SendPropertyChanging();
+					this._Instance = value;
+					this.SendPropertyChanged("Instance");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Note", DbType="VarChar(MAX)")]
+		public string Note {
+			get {
+				return this._Note;
+			}
+			set {
+				if ((this._Note != value)) {
+					this.SendPropertyChanging();
+					this._Note = value;
+					this.SendPropertyChanged("Note");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Raid_Loot", Storage="_dbLoots", ThisKey="ID", OtherKey="RaidID")]
+		public EntitySet<dbLoot> dbLoots {
+			get {
+				return this._dbLoots;
+			}
+			set {
+				this._dbLoots.Assign(value);
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Raid_Attendance", Storage="_dbAttendances", ThisKey="ID", OtherKey="RaidID")]
+		public EntitySet<dbAttendance> dbAttendances {
+			get {
+				return this._dbAttendances;
+			}
+			set {
+				this._dbAttendances.Assign(value);
+			}
+		}
+		
+		public event PropertyChangingEventHandler PropertyChanging;
+		
+		public event PropertyChangedEventHandler PropertyChanged;
+		
+		protected virtual void SendPropertyChanging() {
+			if ((this.PropertyChanging != null)) {
+				this.PropertyChanging(this, emptyChangingEventArgs);
+			}
+		}
+		
+		protected virtual void SendPropertyChanged(String propertyName) {
+			if ((this.PropertyChanged != null)) {
+				this.PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
+			}
+		}
+		
+		private void attach_dbLoots(dbLoot entity) {
+			this.SendPropertyChanging();
+			entity.dbRaid = this;
+		}
+		
+		private void detach_dbLoots(dbLoot entity) {
+			this.SendPropertyChanging();
+			entity.dbRaid = null;
+		}
+		
+		private void attach_dbAttendances(dbAttendance entity) {
+			this.SendPropertyChanging();
+			entity.dbRaid = this;
+		}
+		
+		private void detach_dbAttendances(dbAttendance entity) {
+			this.SendPropertyChanging();
+			entity.dbRaid = null;
+		}
+	}
 }
