@@ -30,9 +30,11 @@ namespace SqlServer
         {
             int port = int.Parse(args[0]);
             bool fresh = !File.Exists(args[1]);
-            ConnectionString = "Data Source=" + args[1] + ";Version=3";
+            ConnectionString = "Data Source=" + args[1] + ";Version=3;Default Timeout=30";
             using (SqliteConnection db = Open())
             {
+                using (SqliteCommand wal = new SqliteCommand("PRAGMA journal_mode = WAL", db))
+                    wal.ExecuteNonQuery();
                 foreach (string batch in Regex.Split(File.ReadAllText(args[2]), @"^\s*GO\s*$", RegexOptions.Multiline | RegexOptions.IgnoreCase))
                 {
                     Match proc = Regex.Match(batch, @"CREATE\s+PROC(?:EDURE)?\s+((?:\[?dbo\]?\.)?\[?\w+\]?)(.*?)\bAS\s+BEGIN(.*)\bEND\s*$", RegexOptions.Singleline | RegexOptions.IgnoreCase);
@@ -69,7 +71,7 @@ namespace SqlServer
         {
             SqliteConnection db = new SqliteConnection(ConnectionString);
             db.Open();
-            using (SqliteCommand cmd = new SqliteCommand("PRAGMA foreign_keys = ON; PRAGMA busy_timeout = 10000; PRAGMA journal_mode = WAL;", db))
+            using (SqliteCommand cmd = new SqliteCommand("PRAGMA foreign_keys = ON; PRAGMA busy_timeout = 30000;", db))
                 cmd.ExecuteNonQuery();
             return db;
         }
