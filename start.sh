@@ -13,8 +13,17 @@ dotnet build RaidTracker.slnx -nologo -v q
 "$ROOT/stop.sh" 2>/dev/null || true
 
 # membership database (Mono's SQLite membership provider) with the first admin account
+# whose password is hashed as the provider does: HMACSHA1 of the UTF-16 password, keyed by Web.config's validationKey
+ADMIN_USER=admin
+ADMIN_PASSWORD='raid#Admin1'
 if [ ! -f "$SITE/App_Data/aspnetdb.sqlite" ]; then
-    sqlite3 "$SITE/App_Data/aspnetdb.sqlite" < "$SITE/App_Data/aspnetdb.sql"
+    KEY=$(sed -n 's/.*validationKey="\([0-9A-F]*\)".*/\1/p' "$SITE/Web.config")
+    HASH=$(printf '%s' "$ADMIN_PASSWORD" | iconv -f UTF-8 -t UTF-16LE | openssl dgst -sha1 -mac HMAC -macopt "hexkey:$KEY" -binary | base64)
+    { cat "$SITE/App_Data/aspnetdb.sql"
+      echo "INSERT INTO Users (pId, Username, ApplicationName, Password, IsApproved, IsLockedOut, CreationDate, LastPasswordChangedDate,"
+      echo "  LastActivityDate, FailedPasswordAttemptCount, FailedPasswordAnswerAttemptCount)"
+      echo "VALUES (randomblob(16), '$ADMIN_USER', '/', '$HASH', 1, 0, datetime('now'), datetime('now'), datetime('now'), 0, 0);"
+    } | sqlite3 "$SITE/App_Data/aspnetdb.sqlite"
 fi
 
 bg() { local name=$1; shift; "$@" > "$RUN/$name.log" 2>&1 & echo $! > "$RUN/$name.pid"; }
