@@ -2,12 +2,13 @@
 # Builds and starts the site on http://127.0.0.1:8080/ with its stand-ins:
 # the SQL Server stand-in (127.0.0.1:11433), the remote-sites stand-in (127.0.0.1:8081,
 # given to the site as http_proxy), fastcgi-mono-server4 (127.0.0.1:9000) and nginx.
-# Stop everything with ./stop.sh.
+# Stop everything with ./stop.sh. The raid database is .run/raidtracker.db unless RAIDTRACKER_DB names another file.
 set -e
 cd "$(dirname "$0")"
 ROOT=$PWD
 RUN=$ROOT/.run
 SITE=$ROOT/002_RaidTracker/src
+DB=${RAIDTRACKER_DB:-$RUN/raidtracker.db}
 mkdir -p "$RUN"
 dotnet build RaidTracker.slnx -nologo -v q
 "$ROOT/stop.sh" 2>/dev/null || true
@@ -27,7 +28,7 @@ if [ ! -f "$SITE/App_Data/aspnetdb.sqlite" ]; then
 fi
 
 bg() { local name=$1; shift; "$@" > "$RUN/$name.log" 2>&1 & echo $! > "$RUN/$name.pid"; }
-bg sqlserver mono stubs/SqlServer/bin/Debug/net48/SqlServer.exe 11433 "$RUN/raidtracker.db" "$SITE/App_Data/RaidTracker.sql"
+bg sqlserver mono stubs/SqlServer/bin/Debug/net48/SqlServer.exe 11433 "$DB" "$SITE/App_Data/RaidTracker.sql"
 bg remotesites mono stubs/RemoteSites/bin/Debug/net48/RemoteSites.exe 8081
 http_proxy=http://127.0.0.1:8081 bg fastcgi fastcgi-mono-server4 /applications=/:"$SITE" /socket=tcp:127.0.0.1:9000
 nginx -p "$ROOT/" -c nginx.conf
