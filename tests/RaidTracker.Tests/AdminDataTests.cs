@@ -101,6 +101,10 @@ namespace RaidTrackerTests
             site.Post("ctl00_cphSideBar_tbName", "Armageddon", "ctl00_cphSideBar_tbItemID", "", "ctl00_cphSideBar_tbBossID", raidId.ToString(),
                 "ctl00_cphSideBar_tbChar", a, "ctl00_cphSideBar_tbCost", "40", "ctl00_cphSideBar_btnAdd", "Add loot");
             Assert.Contains("Please fill in all fields", site.Body);
+            site.Post("ctl00_cphSideBar_tbName", "Armageddon", "ctl00_cphSideBar_tbItemID", "40343", "ctl00_cphSideBar_tbBossID", "999999",
+                "ctl00_cphSideBar_tbChar", a, "ctl00_cphSideBar_tbCost", "40", "ctl00_cphSideBar_btnAdd", "Add loot");
+            Assert.Contains("SqlException", site.Body);
+            site.Get("Admin/Loot.aspx");
             site.Post("ctl00_cphSideBar_tbName", "Armageddon", "ctl00_cphSideBar_tbItemID", "40343", "ctl00_cphSideBar_tbBossID", raidId.ToString(),
                 "ctl00_cphSideBar_tbChar", a, "ctl00_cphSideBar_tbCost", "40", "ctl00_cphSideBar_btnAdd", "Add loot");
             Assert.Contains("Item successfully added", site.Body);
