@@ -30,6 +30,13 @@ namespace RaidTrackerTests
                 "ctl00_cphMain_cbAutoOS", "on", "ctl00_cphMain_btnImport", "Import");
         }
 
+        /// <summary>Imports a raid with players a and a + "b"; answers its id.</summary>
+        private static int ImportedRaid(Site site, string boss, string a)
+        {
+            Import(site, RaidXml(boss, a, a + "b", true));
+            using (RTlinqDataContext db = new RTlinqDataContext()) return db.dbRaids.Single(r => r.Name == boss).ID;
+        }
+
         [Fact]
         public void ImportCreatesRaidCreditsPlayersAndChargesLoot()
         {
@@ -91,9 +98,7 @@ namespace RaidTrackerTests
         {
             string boss = Unique("Boss"), a = Unique("Loot");
             Site site = Site.SignedIn();
-            Import(site, RaidXml(boss, a, a + "b", true));
-            int raidId;
-            using (RTlinqDataContext db = new RTlinqDataContext()) raidId = db.dbRaids.Single(r => r.Name == boss).ID;
+            int raidId = ImportedRaid(site, boss, a);
 
             site.Get("Admin/Loot.aspx");
             Assert.Contains("['" + boss + " ", site.Body);
@@ -121,9 +126,7 @@ namespace RaidTrackerTests
         {
             string boss = Unique("Boss"), a = Unique("Grid");
             Site site = Site.SignedIn();
-            Import(site, RaidXml(boss, a, a + "b", true));
-            int id;
-            using (RTlinqDataContext db = new RTlinqDataContext()) id = db.dbRaids.Single(r => r.Name == boss).ID;
+            int id = ImportedRaid(site, boss, a);
 
             site.Get("Admin/Raids.aspx");
             Func<int> row = () => Array.IndexOf(System.Text.RegularExpressions.Regex.Matches(site.Body, "</a></td><td>(\\d+)</td>")
