@@ -8,6 +8,8 @@ namespace SqlServer
     /// <summary>Splits T-SQL into statements and rewrites what SQLite doesn't take.</summary>
     public static class Sql
     {
+        private static readonly Regex BlankLine = new Regex(@"\G[ \t\r]*\n");
+
         /// <summary>Splits on ';' and on blank lines outside quotes and brackets.</summary>
         public static List<string> Split(string sql)
         {
@@ -23,7 +25,7 @@ namespace SqlServer
                 }
                 else if (c == '\'' ) quote = '\'';
                 else if (c == '[') quote = ']';
-                else if (c == ';' || (c == '\n' && Regex.IsMatch(sql.Substring(i + 1), @"^[ \t\r]*\n")))
+                else if (c == ';' || (c == '\n' && BlankLine.IsMatch(sql, i + 1)))
                 {
                     Add(statements, current);
                     continue;
