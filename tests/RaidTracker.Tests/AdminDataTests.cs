@@ -9,12 +9,6 @@ namespace RaidTrackerTests
     {
         private static string Unique(string prefix) { return prefix + Guid.NewGuid().ToString("N").Substring(0, 8); }
 
-        /// <summary>The name of the grid's edit box for a column.</summary>
-        public static string Input(Site site, string title)
-        {
-            return System.Text.RegularExpressions.Regex.Match(site.Body, "name=\"([^\"]*)\" title=\"" + title + "\"").Groups[1].Value;
-        }
-
         private static string RaidXml(string boss, string a, string b, bool zone)
         {
             return "<raid><boss><name>" + boss + "</name><date>2010-05-06 21:30:00</date>" + (zone ? "<zone>Naxxramas</zone>" : "")
@@ -103,16 +97,12 @@ namespace RaidTrackerTests
             site.Get("Admin/Loot.aspx");
             Assert.Contains("['" + boss + " ", site.Body);
             Assert.Contains("'" + a + "',", site.Body);
-            site.Post("ctl00_cphSideBar_tbName", "Armageddon", "ctl00_cphSideBar_tbItemID", "", "ctl00_cphSideBar_tbBossID", raidId.ToString(),
-                "ctl00_cphSideBar_tbChar", a, "ctl00_cphSideBar_tbCost", "40", "ctl00_cphSideBar_btnAdd", "Add loot");
-            Assert.Contains("Please fill in all fields", site.Body);
-            site.Post("ctl00_cphSideBar_tbName", "Armageddon", "ctl00_cphSideBar_tbItemID", "40343", "ctl00_cphSideBar_tbBossID", "999999",
-                "ctl00_cphSideBar_tbChar", a, "ctl00_cphSideBar_tbCost", "40", "ctl00_cphSideBar_btnAdd", "Add loot");
-            Assert.Contains("SqlException", site.Body);
+            Func<string, int, string> add = (itemId, raid) => site.Post("ctl00_cphSideBar_tbName", "Armageddon", "ctl00_cphSideBar_tbItemID", itemId,
+                "ctl00_cphSideBar_tbBossID", raid.ToString(), "ctl00_cphSideBar_tbChar", a, "ctl00_cphSideBar_tbCost", "40", "ctl00_cphSideBar_btnAdd", "Add loot");
+            Assert.Contains("Please fill in all fields", add("", raidId));
+            Assert.Contains("SqlException", add("40343", 999999));
             site.Get("Admin/Loot.aspx");
-            site.Post("ctl00_cphSideBar_tbName", "Armageddon", "ctl00_cphSideBar_tbItemID", "40343", "ctl00_cphSideBar_tbBossID", raidId.ToString(),
-                "ctl00_cphSideBar_tbChar", a, "ctl00_cphSideBar_tbCost", "40", "ctl00_cphSideBar_btnAdd", "Add loot");
-            Assert.Contains("Item successfully added", site.Body);
+            Assert.Contains("Item successfully added", add("40343", raidId));
             Assert.Contains("<td>Armageddon</td><td>40343</td>", site.Body);
             using (RTlinqDataContext db = new RTlinqDataContext())
             {
@@ -129,17 +119,14 @@ namespace RaidTrackerTests
             int id = ImportedRaid(site, boss, a);
 
             site.Get("Admin/Raids.aspx");
-            Func<int> row = () => Array.IndexOf(System.Text.RegularExpressions.Regex.Matches(site.Body, "</a></td><td>(\\d+)</td>")
-                .Cast<System.Text.RegularExpressions.Match>().Select(m => m.Groups[1].Value).ToArray(), id.ToString());
-            site.Post("__EVENTTARGET", "ctl00$cphMain$GridView1", "__EVENTARGUMENT", "Edit$" + row());
-            site.Post(Input(site, "Name"), boss + "x", Input(site, "Instance"), "Ulduar", Input(site, "Time"), "2010-07-08 19:00:00", Input(site, "Note"), "edited",
-                "__EVENTTARGET", System.Text.RegularExpressions.Regex.Match(site.Body, "__doPostBack\\(&#39;([^&]*)&#39;,&#39;&#39;\\)\">Update").Groups[1].Value);
+            site.Post("__EVENTTARGET", "ctl00$cphMain$GridView1", "__EVENTARGUMENT", "Edit$" + site.GridRow(id.ToString()));
+            site.UpdateRow("Name", boss + "x", "Instance", "Ulduar", "Time", "2010-07-08 19:00:00", "Note", "edited");
             using (RTlinqDataContext db = new RTlinqDataContext())
             {
                 dbRaid raid = db.dbRaids.Single(x => x.ID == id);
                 Assert.Equal(new object[] { boss + "x", "Ulduar", new DateTime(2010, 7, 8, 19, 0, 0), "edited" }, new object[] { raid.Name, raid.Instance, raid.Time, raid.Note });
             }
-            site.Post("__EVENTTARGET", "ctl00$cphMain$GridView1", "__EVENTARGUMENT", "Delete$" + row());
+            site.Post("__EVENTTARGET", "ctl00$cphMain$GridView1", "__EVENTARGUMENT", "Delete$" + site.GridRow(id.ToString()));
             using (RTlinqDataContext db = new RTlinqDataContext())
                 Assert.Equal(0, db.dbRaids.Count(x => x.ID == id) + db.dbLoots.Count(x => x.RaidID == id) + db.dbAttendances.Count(x => x.RaidID == id));
         }

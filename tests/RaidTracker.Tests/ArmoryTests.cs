@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Text.RegularExpressions;
 using RaidTracker;
 using Xunit;
 
@@ -35,10 +34,8 @@ namespace RaidTrackerTests
         {
             Site site = Site.SignedIn();
             site.Get("Admin/Players.aspx");
-            int row = Regex.Matches(site.Body, "</a></td><td>([^<]*)</td>").Cast<Match>().Select(m => m.Groups[1].Value).ToList().IndexOf("Bravo");
-            site.Post("__EVENTTARGET", "ctl00$cphMain$gvPlayers", "__EVENTARGUMENT", "Edit$" + row);
-            site.Post(AdminDataTests.Input(site, "Class"), "Druid",
-                "__EVENTTARGET", Regex.Match(site.Body, "__doPostBack\\(&#39;([^&]*)&#39;,&#39;&#39;\\)\">Update").Groups[1].Value);
+            site.Post("__EVENTTARGET", "ctl00$cphMain$gvPlayers", "__EVENTARGUMENT", "Edit$" + site.GridRow("Bravo"));
+            site.UpdateRow("Class", "Druid");
             using (RTlinqDataContext db = new RTlinqDataContext())
                 Assert.Equal("Druid", db.dbPlayers.Single(p => p.Name == "Bravo").Class);
         }

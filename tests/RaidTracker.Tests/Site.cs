@@ -37,6 +37,26 @@ namespace RaidTrackerTests
             return Send(Url, data, "application/x-www-form-urlencoded");
         }
 
+        /// <summary>The index of the grid row whose first cell after its command links is text.</summary>
+        public int GridRow(string text)
+        {
+            return Regex.Matches(Body, "</a></td><td>([^<]*)</td>").Cast<Match>().Select(m => m.Groups[1].Value).ToList().IndexOf(text);
+        }
+
+        /// <summary>Posts the grid row in edit mode: its edit boxes, named by column title, then its Update link.</summary>
+        public string UpdateRow(params string[] titleValues)
+        {
+            string[] fields = new string[titleValues.Length + 2];
+            for (int i = 0; i < titleValues.Length; i += 2)
+            {
+                fields[i] = Regex.Match(Body, "name=\"([^\"]*)\" title=\"" + titleValues[i] + "\"").Groups[1].Value;
+                fields[i + 1] = titleValues[i + 1];
+            }
+            fields[titleValues.Length] = "__EVENTTARGET";
+            fields[titleValues.Length + 1] = Regex.Match(Body, "__doPostBack\\(&#39;([^&]*)&#39;,&#39;&#39;\\)\">Update").Groups[1].Value;
+            return Post(fields);
+        }
+
         public string Send(Uri url, string data, string contentType)
         {
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
