@@ -56,7 +56,7 @@ namespace RemoteSites
                     else answer = null;
                     byte[] bytes = Encoding.UTF8.GetBytes(answer ?? "Not found");
                     string head = "HTTP/1.1 " + (answer == null ? "404 Not Found" : "200 OK") + "\r\nContent-Type: text/xml; charset=utf-8\r\nContent-Length: "
-                        + bytes.Length + "\r\nConnection: close\r\n\r\n";
+                        + bytes.Length + "\r\nConnection: close\r\nProxy-Connection: close\r\n\r\n";
                     s.Write(Encoding.ASCII.GetBytes(head), 0, head.Length);
                     s.Write(bytes, 0, bytes.Length);
                 }
