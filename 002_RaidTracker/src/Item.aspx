@@ -5,7 +5,7 @@
     <asp:GridView ID="gvLoot" runat="server" AutoGenerateColumns="False" DataSourceID="sqlDSLoot">
         <Columns>
             <asp:HyperLinkField DataTextField="PlayerName" DataNavigateUrlFields="PlayerID" DataNavigateUrlFormatString="Player.aspx?id={0}" HeaderText="Player" />
-            <asp:HyperLinkField DataTextField="RaidName" DataNavigateUrlFields="RaidID" DataNavigateUrlFormatString="Raid.aspx?id={0}" HeaderText="Raid" />
+            <asp:TemplateField HeaderText="Raid"><ItemTemplate><a href="Raid.aspx?id=<%# Eval("RaidID") %>"><%# HttpUtility.HtmlEncode(Eval("RaidName")) %></a></ItemTemplate></asp:TemplateField>
             <asp:BoundField DataField="Time" HeaderText="Time" />
             <asp:BoundField DataField="Cost" HeaderText="Cost" />
             <asp:CheckBoxField DataField="Offspec" HeaderText="Off-spec" />

@@ -23,7 +23,9 @@ namespace RaidTracker
 
             using (RTlinqDataContext db = new RTlinqDataContext())
             {
-                dbLoot item = db.dbLoots.Where(l => l.ItemID == id).OrderByDescending(l => l.Cost).First();
+                dbLoot item = db.dbLoots.Where(l => l.ItemID == id).OrderByDescending(l => l.Cost).FirstOrDefault();
+                if (item == null)
+                    throw new HttpException((Int32)System.Net.HttpStatusCode.NotFound, "Page not found");
                 Title = "Raid Tracker - " + item.Name;
                 lblTitle.Text = HttpUtility.HtmlEncode(item.Name);
                 int times = db.dbLoots.Where(l => l.ItemID == id).Count();

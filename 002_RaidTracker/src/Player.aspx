@@ -7,7 +7,7 @@
     <asp:GridView ID="gvLoot" runat="server" AutoGenerateColumns="False" DataSourceID="sqlDSLoot">
         <Columns>
             <asp:HyperLinkField DataTextField="Name" DataNavigateUrlFields="ItemID" DataNavigateUrlFormatString="Item.aspx?id={0}" HeaderText="Item" />
-            <asp:HyperLinkField DataTextField="RaidName" DataNavigateUrlFields="RaidID" DataNavigateUrlFormatString="Raid.aspx?id={0}" HeaderText="Raid" />
+            <asp:TemplateField HeaderText="Raid"><ItemTemplate><a href="Raid.aspx?id=<%# Eval("RaidID") %>"><%# HttpUtility.HtmlEncode(Eval("RaidName")) %></a></ItemTemplate></asp:TemplateField>
             <asp:BoundField DataField="Cost" HeaderText="Cost" />
             <asp:CheckBoxField DataField="Offspec" HeaderText="Off-spec" />
         </Columns>
@@ -23,7 +23,7 @@
     <h3>Attendance</h3>
     <asp:GridView ID="gvAtt" runat="server" AutoGenerateColumns="False" DataSourceID="sqlDSAttendance">
         <Columns>
-            <asp:HyperLinkField DataTextField="Name" DataNavigateUrlFields="ID" DataNavigateUrlFormatString="Raid.aspx?id={0}" HeaderText="Raid" />
+            <asp:TemplateField HeaderText="Raid"><ItemTemplate><a href="Raid.aspx?id=<%# Eval("ID") %>"><%# HttpUtility.HtmlEncode(Eval("Name")) %></a></ItemTemplate></asp:TemplateField>
             <asp:BoundField DataField="Time" HeaderText="Time" />
         </Columns>
     </asp:GridView>

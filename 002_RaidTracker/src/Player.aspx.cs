@@ -15,7 +15,8 @@ namespace RaidTracker {
       Int32.TryParse(Request.QueryString["id"], out id);
       if (id == 0) throw new System.Web.HttpException(404, "Page not found");
       using (RTlinqDataContext db = new RTlinqDataContext()) {
-        dbPlayer p = db.dbPlayers.Where(p2 => p2.ID == id).Single();
+        dbPlayer p = db.dbPlayers.Where(p2 => p2.ID == id).SingleOrDefault();
+        if (p == null) throw new System.Web.HttpException(404, "Page not found");
         sqlDSLoot.SelectParameters["PlayerID"].DefaultValue = id.ToString();
         Title = "Raid Tracker - " + p.Name + "'s details";
         lblTitle.Text = p.Name + " - " + p.Class;
@@ -25,7 +26,7 @@ namespace RaidTracker {
         sb.AppendLine("<strong>Current DKP:</strong> " + (p.Earned - p.Spent).ToString() + "<br />");
         sb.AppendLine("<strong>Earned DKP:</strong> " + p.Earned.ToString() + "<br />");
         sb.AppendLine("<strong>Spent DKP:</strong> " + p.Spent.ToString() + "<br />");
-        sb.AppendLine("<strong>Attendance:</strong> " + (attendances/totalRaids*100).ToString("0.0") + " %<br />");
+        sb.AppendLine("<strong>Attendance:</strong> " + (totalRaids == 0 ? 0 : attendances/totalRaids*100).ToString("0.0") + " %<br />");
         ltrPlayerInfo.Text = sb.ToString();
         sb = new StringBuilder();
         sb.Append("http://");
@@ -34,7 +35,7 @@ namespace RaidTracker {
         sb.Append(".wowarmory.com/character-sheet.xml?r=");
         sb.Append(Server.UrlEncode(ConfigurationManager.AppSettings["Realm"]));
         sb.Append("&cn=");
-        sb.Append(p.Name);
+        sb.Append(Server.UrlEncode(p.Name));
         hlArmory.NavigateUrl = sb.ToString();
       }
     }

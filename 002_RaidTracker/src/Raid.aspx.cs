@@ -11,8 +11,9 @@ namespace RaidTracker {
       if (id == 0) throw new System.Web.HttpException(404, "Page not found");
 
       using (RTlinqDataContext db = new RTlinqDataContext()) {
-        var r = db.dbRaids.Where(r2 => r2.ID == id).Single();
-        lblTitle.Text = r.Name + " - " + r.Time.ToShortTimeString() + " " + r.Time.ToShortDateString();
+        var r = db.dbRaids.Where(r2 => r2.ID == id).SingleOrDefault();
+        if (r == null) throw new System.Web.HttpException(404, "Page not found");
+        lblTitle.Text = System.Web.HttpUtility.HtmlEncode(r.Name) + " - " + r.Time.ToShortTimeString() + " " + r.Time.ToShortDateString();
         Title = "Raid Tracker - " + lblTitle.Text;
         if (!String.IsNullOrEmpty(r.Note)) {
           Texy t = new Texy(r.Note);

@@ -3,7 +3,7 @@
     <h2>Raids</h2>
     <asp:GridView ID="gvRaids" runat="server" AutoGenerateColumns="False">
         <Columns>
-            <asp:HyperLinkField DataTextField="Name" DataNavigateUrlFields="ID" DataNavigateUrlFormatString="Raid.aspx?id={0}" HeaderText="Raid" />
+            <asp:TemplateField HeaderText="Raid"><ItemTemplate><a href="Raid.aspx?id=<%# Eval("ID") %>"><%# HttpUtility.HtmlEncode(Eval("Name")) %></a></ItemTemplate></asp:TemplateField>
             <asp:BoundField DataField="Instance" HeaderText="Instance" />
             <asp:BoundField DataField="Time" HeaderText="Time" />
         </Columns>

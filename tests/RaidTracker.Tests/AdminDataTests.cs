@@ -54,12 +54,15 @@ namespace RaidTrackerTests
         }
 
         [Fact]
-        public void ImportWithoutZoneOrInputSavesNothing()
+        public void ImportWithoutZoneOrInputOrWithUnknownLooterSavesNothing()
         {
             string boss = Unique("Boss"), a = Unique("Imp");
             Site site = Site.SignedIn();
             Assert.Contains("<span style='color:red'>Instance not specified.</span>", Import(site, RaidXml(boss, a, a + "x", false)));
             Assert.DoesNotContain("Import succesful", Import(site, ""));
+            string log = Import(site, RaidXml(boss, a, a + "x", true).Replace("player=\"" + a + "x\"", "player=\"Nobody\""));
+            Assert.Contains("<span style='color:red'>Player Nobody not found.</span>", log);
+            Assert.DoesNotContain("Import succesful", log);
             using (RTlinqDataContext db = new RTlinqDataContext())
                 Assert.Equal(0, db.dbRaids.Count(r => r.Name == boss) + db.dbPlayers.Count(p => p.Name == a));
         }
@@ -97,12 +100,13 @@ namespace RaidTrackerTests
             site.Get("Admin/Loot.aspx");
             Assert.Contains("['" + boss + " ", site.Body);
             Assert.Contains("'" + a + "',", site.Body);
-            Func<string, int, string> add = (itemId, raid) => site.Post("ctl00_cphSideBar_tbName", "Armageddon", "ctl00_cphSideBar_tbItemID", itemId,
-                "ctl00_cphSideBar_tbBossID", raid.ToString(), "ctl00_cphSideBar_tbChar", a, "ctl00_cphSideBar_tbCost", "40", "ctl00_cphSideBar_btnAdd", "Add loot");
-            Assert.Contains("Please fill in all fields", add("", raidId));
-            Assert.Contains("SqlException", add("40343", 999999));
+            Func<string, int, string, string> add = (itemId, raid, player) => site.Post("ctl00_cphSideBar_tbName", "Armageddon", "ctl00_cphSideBar_tbItemID", itemId,
+                "ctl00_cphSideBar_tbBossID", raid.ToString(), "ctl00_cphSideBar_tbChar", player, "ctl00_cphSideBar_tbCost", "40", "ctl00_cphSideBar_btnAdd", "Add loot");
+            Assert.Contains("Please fill in all fields", add("", raidId, a));
+            Assert.Contains("SqlException", add("40343", 999999, a));
             site.Get("Admin/Loot.aspx");
-            Assert.Contains("Item successfully added", add("40343", raidId));
+            Assert.Contains("Player Nobody not found", add("40343", raidId, "Nobody"));
+            Assert.Contains("Item successfully added", add("40343", raidId, a));
             Assert.Contains("<td>Armageddon</td><td>40343</td>", site.Body);
             using (RTlinqDataContext db = new RTlinqDataContext())
             {

@@ -24,7 +24,14 @@ namespace RaidTracker.Admin
                 //Boss section
                 int playerid = 0;
                 dbRaid raid = new dbRaid();
-                raid.Name = root.SelectSingleNode("/raid/boss/name").InnerText;
+                XmlNode name = root.SelectSingleNode("/raid/boss/name");
+                if (name != null)
+                    raid.Name = name.InnerText;
+                else
+                {
+                    ltrLog.Text += "<span style='color:red'>Boss name not specified.</span> You need to add name field to xml. Check template in documentation for more information.\n<br />";
+                    return;
+                }
                 raid.Time = DateTime.Parse(root.SelectSingleNode("/raid/boss/date").InnerText);
                 XmlNode zone = root.SelectSingleNode("/raid/boss/zone");
                 if (zone != null)
@@ -36,6 +43,9 @@ namespace RaidTracker.Admin
                 }
                 raid.Note = tbNote.Text;
 
+                // one transaction for the whole import: nothing is saved unless every part is
+                db.Connection.Open();
+                db.Transaction = db.Connection.BeginTransaction();
                 db.dbRaids.InsertOnSubmit(raid);
                 db.SubmitChanges();
                 
@@ -79,8 +89,14 @@ namespace RaidTracker.Admin
                 foreach (XmlNode nodeLoot in loots)
                 {
                     int cost = 0;
-                    int.TryParse(nodeLoot.Attributes["note"].InnerText, out cost);
-                    dbPlayer p = db.dbPlayers.Single(pl => pl.Name == nodeLoot.Attributes["player"].InnerText);
+                    if (nodeLoot.Attributes["note"] != null)
+                        int.TryParse(nodeLoot.Attributes["note"].InnerText, out cost);
+                    dbPlayer p = db.dbPlayers.SingleOrDefault(pl => pl.Name == nodeLoot.Attributes["player"].InnerText);
+                    if (p == null)
+                    {
+                        ltrLog.Text += "<span style='color:red'>Player " + HttpUtility.HtmlEncode(nodeLoot.Attributes["player"].InnerText) + " not found.</span> Each loot's player must be in the players list or the database. Nothing was saved.\n<br />";
+                        return;
+                    }
 
                     dbLoot loot = new dbLoot();
                     loot.ItemID = int.Parse(nodeLoot.Attributes["id"].InnerText);
@@ -96,6 +112,7 @@ namespace RaidTracker.Admin
                     db.SubmitChanges();
                     ltrLog.Text += "Item " + HttpUtility.HtmlEncode(nodeLoot.Attributes["name"].InnerText) + " saved\n<br />";
                 }
+                db.Transaction.Commit();
 
             }
             ltrLog.Text += "Import succesful\n<br />";

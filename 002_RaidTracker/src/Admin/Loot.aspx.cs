@@ -51,7 +51,7 @@ namespace RaidTracker.Admin
 
         protected void btnWowhead_Click(object sender, EventArgs e)
         {
-            string url = "http://eu.wowarmory.com/search.xml?searchQuery="+tbName.Text +"&searchType=all&selectedTab=items";
+            string url = "http://eu.wowarmory.com/search.xml?searchQuery="+HttpUtility.UrlEncode(tbName.Text) +"&searchType=all&selectedTab=items";
             try
             {
                 HttpWebRequest request = (HttpWebRequest)HttpWebRequest.Create(url);
@@ -94,7 +94,8 @@ namespace RaidTracker.Admin
 
         protected void btnAdd_Click(object sender, EventArgs e)
         {
-            if(string.IsNullOrEmpty(tbItemID.Text) || string.IsNullOrEmpty(tbName.Text) || string.IsNullOrEmpty(tbBossID.Text) || string.IsNullOrEmpty(tbChar.Text))
+            int itemId, raidId;
+            if(!int.TryParse(tbItemID.Text, out itemId) || string.IsNullOrEmpty(tbName.Text) || !int.TryParse(tbBossID.Text, out raidId) || string.IsNullOrEmpty(tbChar.Text))
             {
                 lblInfo.Text = " Please fill in all fields";
                 return;
@@ -106,13 +107,18 @@ namespace RaidTracker.Admin
                 int.TryParse(tbCost.Text, out cost);
                 dbLoot newLoot = new dbLoot();
 
-                newLoot.ItemID = int.Parse(tbItemID.Text);
+                newLoot.ItemID = itemId;
                 newLoot.Name = tbName.Text;
-                newLoot.RaidID = int.Parse(tbBossID.Text);
+                newLoot.RaidID = raidId;
                 newLoot.Offspec = cbOS.Checked;
                 newLoot.Cost = cost;
 
-                dbPlayer p = db.dbPlayers.Single(pl => pl.Name == tbChar.Text);
+                dbPlayer p = db.dbPlayers.SingleOrDefault(pl => pl.Name == tbChar.Text);
+                if (p == null)
+                {
+                    lblInfo.Text = " Player " + HttpUtility.HtmlEncode(tbChar.Text) + " not found";
+                    return;
+                }
                 p.Spent += cost;
                 newLoot.PlayerID = p.ID;
 

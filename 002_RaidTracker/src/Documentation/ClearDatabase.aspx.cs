@@ -9,6 +9,7 @@ namespace RaidTracker.Documentation {
     }
     protected void btnDel_Click(object sender, EventArgs e) {
       using (RTlinqDataContext db = new RTlinqDataContext()) {
+        db.dbAttendances.DeleteAllOnSubmit(db.dbAttendances);
         db.dbPlayers.DeleteAllOnSubmit(db.dbPlayers);
         db.dbLoots.DeleteAllOnSubmit(db.dbLoots);
         db.dbRaids.DeleteAllOnSubmit(db.dbRaids);
