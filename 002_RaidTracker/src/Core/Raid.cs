@@ -65,28 +65,28 @@ namespace RaidTracker.Core
                 // add each player
                 foreach (Player player in players)
                 {
-                    dbPlayer p, pp;
+                    dbPlayer newPlayer, existingPlayer;
 
-                    if (dc.dbPlayers.Where(PP => PP.Name == player.name).Count() == 0)
+                    if (dc.dbPlayers.Where(p => p.Name == player.name).Count() == 0)
                     {
                         // insert him in db with 'dkp' attribute
-                        p = new dbPlayer();
-                        p.Name = player.name;
-                        p.Earned = _dkp;
-                        dc.dbPlayers.InsertOnSubmit(p);
+                        newPlayer = new dbPlayer();
+                        newPlayer.Name = player.name;
+                        newPlayer.Earned = _dkp;
+                        dc.dbPlayers.InsertOnSubmit(newPlayer);
                     }
                     else
                     {
                         // update his dkp
-                        pp = dc.dbPlayers.Where(PP=>PP.Name == player.name).Single();
-                        pp.Earned += _dkp;
+                        existingPlayer = dc.dbPlayers.Where(p => p.Name == player.name).Single();
+                        existingPlayer.Earned += _dkp;
                     }
 
                     dc.SubmitChanges();
 
                     // attendence
                     dbAttendance attendence = new dbAttendance();
-                    playerID = dc.dbPlayers.Where(PP => PP.Name == player.name).Single().ID;
+                    playerID = dc.dbPlayers.Where(p => p.Name == player.name).Single().ID;
 
                     attendence.PlayerID = playerID;
                     attendence.RaidID = raid.ID;
