@@ -73,9 +73,9 @@ namespace RaidTracker.Admin
                     }
                     else
                     {
-                        dbPlayer newPlayer = db.dbPlayers.Single(p => p.Name == player);
-                        newPlayer.Earned += dkp;
-                        ltrLog.Text += newPlayer.Earned + " - " + HttpUtility.HtmlEncode(player) + " saved\n<br />";
+                        dbPlayer existingPlayer = db.dbPlayers.Single(p => p.Name == player);
+                        existingPlayer.Earned += dkp;
+                        ltrLog.Text += existingPlayer.Earned + " - " + HttpUtility.HtmlEncode(player) + " saved\n<br />";
                     }
                     db.SubmitChanges();
 

@@ -1,7 +1,7 @@
 <%@ Page Title="Raid Tracker - Players" Language="C#" MasterPageFile="~/Admin/mPage.master" AutoEventWireup="true" CodeBehind="Players.aspx.cs" Inherits="RaidTracker.Admin.Players" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="cphMain" runat="server">
     <h2>Players</h2>
-    <asp:GridView ID="gvPlayers" runat="server" AutoGenerateColumns="False" DataSourceID="sqlDSRaids" DataKeyNames="ID" AutoGenerateEditButton="True">
+    <asp:GridView ID="gvPlayers" runat="server" AutoGenerateColumns="False" DataSourceID="sqlDSPlayers" DataKeyNames="ID" AutoGenerateEditButton="True">
         <Columns>
             <asp:BoundField DataField="Name" HeaderText="Name" ReadOnly="True" />
             <asp:BoundField DataField="Class" HeaderText="Class" />
@@ -9,7 +9,7 @@
             <asp:BoundField DataField="Spent" HeaderText="Spent" ReadOnly="True" />
         </Columns>
     </asp:GridView>
-    <asp:SqlDataSource ID="sqlDSRaids" runat="server" ConnectionString="<%$ ConnectionStrings:DatabaseConnectionString %>"
+    <asp:SqlDataSource ID="sqlDSPlayers" runat="server" ConnectionString="<%$ ConnectionStrings:DatabaseConnectionString %>"
         SelectCommand="SELECT ID, Name, Class, Earned, Spent FROM Player ORDER BY Name"
         UpdateCommand="UPDATE Player SET Class = @Class WHERE ID = @ID">
         <UpdateParameters>

@@ -13,13 +13,13 @@ namespace RaidTracker.Admin {
         protected global::System.Web.UI.WebControls.GridView gvPlayers;
         
         /// <summary>
-        /// sqlDSRaids control.
+        /// sqlDSPlayers control.
         /// </summary>
         /// <remarks>
         /// Auto-generated field.
         /// To modify move field declaration from designer file to code-behind file.
         /// </remarks>
-        protected global::System.Web.UI.WebControls.SqlDataSource sqlDSRaids;
+        protected global::System.Web.UI.WebControls.SqlDataSource sqlDSPlayers;
         
         /// <summary>
         /// btnFindClass control.
