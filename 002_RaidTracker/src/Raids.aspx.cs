@@ -31,7 +31,7 @@ namespace RaidTracker {
       gvRaids.DataSource = dt;
       gvRaids.DataBind();
 
-      int pageCount = Convert.ToInt32(Math.Ceiling(Convert.ToDouble(totalRecords / Convert.ToDouble(ConfigurationManager.AppSettings["gridPageSize"]))));
+      int pageCount = Convert.ToInt32(Math.Ceiling(totalRecords / Convert.ToDouble(ConfigurationManager.AppSettings["gridPageSize"])));
       for (int i = 1; i <= pageCount; i++) {
         if (i == p) {
           ltrPager.Text += i.ToString() + " ";
