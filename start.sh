@@ -7,7 +7,7 @@ set -e
 cd "$(dirname "$0")"
 ROOT=$PWD
 RUN=$ROOT/.run
-SITE=$ROOT/002_RaidTracker/src
+SITE=$ROOT/RaidTracker
 DB=${RAIDTRACKER_DB:-$RUN/raidtracker.db}
 mkdir -p "$RUN"
 dotnet build RaidTracker.slnx -nologo -v q

@@ -6,7 +6,7 @@ set -e
 cd "$(dirname "$0")"
 export RAIDTRACKER_DB=$PWD/.run/test.db
 rm -f .run/test.db .run/test.db-*
-MEMBERS=002_RaidTracker/src/App_Data/aspnetdb.sqlite
+MEMBERS=RaidTracker/App_Data/aspnetdb.sqlite
 mkdir -p .run
 [ ! -f $MEMBERS ] || mv $MEMBERS .run/aspnetdb.sqlite
 trap './stop.sh; rm -f $MEMBERS; [ ! -f .run/aspnetdb.sqlite ] || mv .run/aspnetdb.sqlite $MEMBERS' EXIT
