@@ -56,6 +56,8 @@ namespace RaidTrackerTests
             Assert.Contains("<a class=\"level1\" href=\"/Items.aspx\">Items</a>", site.Body);
             Assert.StartsWith("<td><a href=\"Raid.aspx?id=" + raidId + "\">" + shown + "</a></td><td>Icecrown Citadel</td>", site.Body.Substring(site.Body.IndexOf("<td><a href=\"Raid.aspx")));
             Assert.Contains("1 <a href=\"Raids.aspx?p=2\">2</a>", site.Body);
+            site.Get("");
+            Assert.Contains("<td><a href=\"Raid.aspx?id=" + raidId + "\">" + shown + "</a></td><td>Icecrown Citadel</td>", site.Body);
             site.Get("Raids.aspx?p=2");
             Assert.Contains("<a href=\"Raids.aspx?p=1\">1</a> 2 ", site.Body);
             Assert.DoesNotContain(a, site.Body);
